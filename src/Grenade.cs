@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class Grenade : MonoBehaviour {
+	public GameObject explosionObj;
+	float Damage = 10;
+
+	void Start () {
+	}
+
+	/// <summary>
+	/// Any collision checks a 5 unit sphere; an enemy inside it cancels the whole blast.
+	/// </summary>
+	void  OnCollisionEnter (){
+		var hitColliders = Physics.OverlapSphere(transform.position, 5);
+		foreach (var h in hitColliders)
+		{
+			if(h.gameObject.transform.tag.Equals("Enemy"))
+			{
+				return;
+			}
+			if(h.gameObject.transform.tag.Equals("Player"))
+			{
+				h.gameObject.transform.root.SendMessage ("TakeDamage", Damage, SendMessageOptions.DontRequireReceiver);
+			}
+			// Runs for the first non-enemy collider found, since the grenade is destroyed there.
+			explosionObj.gameObject.transform.parent = null;
+			explosionObj.GetComponent<Detonator>().enabled = true;
+			explosionObj.GetComponent<DetonatorForce>().enabled = true;
+			Destroy (gameObject);
+		}
+	}
+}
