@@ -309,7 +309,7 @@ namespace UnityEngine
                 Debug.Log("Error: Scene couldn't be loaded because it has not been added to the build settings");
                 return;
             }
-            foreach (GameObject go in roots.Where(r => !r.kept && !r.prefab).ToList())
+            foreach (GameObject go in roots.Where(r => !r.kept).ToList())
                 Remove(go);
             Application.loadedLevel = index;
             var before = new HashSet<GameObject>(roots);
