@@ -148,7 +148,7 @@ public class DailyInAppUiController : MonoBehaviour
 
     public void PurchaseConsumable(string InAppID)
     {
-
+        IntegrationManager.Instance.Purchase_Consumable(InAppID);
     }
 
 

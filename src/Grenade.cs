@@ -20,7 +20,7 @@ public class Grenade : MonoBehaviour {
 			}
 			if(h.gameObject.transform.tag.Equals("Player"))
 			{
-				h.gameObject.transform.root.SendMessage ("TakeDamage", Damage, SendMessageOptions.DontRequireReceiver);
+				h.gameObject.transform.root.SendMessage ("TakeDamage", (int)Damage, SendMessageOptions.DontRequireReceiver);
 			}
 			// Runs for the first non-enemy collider found, since the grenade is destroyed there.
 			explosionObj.gameObject.transform.parent = null;

@@ -29,10 +29,11 @@ public class InAppScreenUI : MonoBehaviour {
 		cam.SetActive(true);
 	}
 	/// <summary>
-	/// Only logs; no purchase is made.
+	/// Hands the product id to the store.
 	/// </summary>
 	public void PurchaseConsumable(string InAppID)
 	{
 		Debug.Log ("Inapp Clicked");
+		IntegrationManager.Instance.Purchase_Consumable(InAppID);
 	}
 }

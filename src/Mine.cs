@@ -15,7 +15,7 @@ public class Mine : MonoBehaviour {
 	void  OnTriggerEnter ( Collider coll  ){
 		// Only objects tagged Player set it off; damage goes to the root object.
 		if(coll.gameObject.tag.Equals("Player")){
-			coll.gameObject.transform.root.SendMessage ("TakeDamage", Damage, SendMessageOptions.DontRequireReceiver);
+			coll.gameObject.transform.root.SendMessage ("TakeDamage", (int)Damage, SendMessageOptions.DontRequireReceiver);
 
 			// The player root must carry PlayerController and Rigidbody or these calls fail.
 			coll.gameObject.transform.root.GetComponent<PlayerController>().DisableAllScripts();

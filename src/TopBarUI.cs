@@ -84,5 +84,6 @@ public class TopBarUI : MonoBehaviour
 
 	public void PurchaseNonConsumable(string InAppID)
 	{
+		IntegrationManager.Instance.Purchase_Consumable(InAppID);
 	}
 }

@@ -398,6 +398,24 @@ public class UIManager : MonoBehaviour
 
     void Timer()
     {
+        if (IsGameStart)
+        {
+            timerCounter -= Time.deltaTime;
+            if (timerCounter <= 0)
+            {
+                timerCounter = 0;
+                IsGameStart = false;
+                DelayGameOver();
+            }
+            timer_lbl.text = ((int)timerCounter).ToString();
+        }
+    }
+
+    void HideBanner()
+    {
+        GameObject admob = GameObject.FindGameObjectWithTag("Admob");
+        if (admob != null)
+            admob.SendMessage("HideBanner");
     }
 
     public void DelayGameOver()
