@@ -103,7 +103,7 @@ public class UIManager : MonoBehaviour
         }
 
 
-        if (Input.GetKey(KeyCode.F))
+        if (Input.GetKeyDown(KeyCode.F))
         {
             FireBtn(true);
         }
