@@ -37,6 +37,27 @@ public static class Play
 
     public static bool Shown(string name) { return Find(name) != null; }
 
+    public static bool Interactable(string name) { return Find(name).GetComponent<Button>().interactable; }
+
+    /// <summary>How many active objects of that name the scene shows.</summary>
+    public static int Count(string name)
+    {
+        int count = 0;
+        foreach (GameObject root in Engine.Roots)
+            count += Count(root.transform, name);
+        return count;
+    }
+
+    static int Count(Transform t, string name)
+    {
+        if (!t.gameObject.activeSelf)
+            return 0;
+        int count = t.name == name ? 1 : 0;
+        for (int i = 0; i < t.childCount; i++)
+            count += Count(t.GetChild(i), name);
+        return count;
+    }
+
     public static void Click(string name)
     {
         Button button = Find(name).GetComponent<Button>();
