@@ -65,19 +65,12 @@ public static class Scenes
         sc.buttonClickClip = new AudioClip { name = "ButtonClick" };
         sc.mainMenuBg = new AudioClip { name = "MenuMusic" };
         sc.mainMenuBg1 = new AudioClip { name = "VoiceWelcome" };
-        sc.mainMenuBg2 = new AudioClip { name = "VoiceChoose" };
         sc.ingameBg = new AudioClip { name = "GameMusic" };
-        sc.coinClip = new AudioClip { name = "Coin" };
-        sc.winningSound = new AudioClip { name = "Win" };
-        sc.LossingSound = new AudioClip { name = "Lose" };
         sc.cashCollect = new AudioClip { name = "CashCollect" };
-        sc.voiceList = new[] { new AudioClip { name = "Voice1" } };
-        sc.signal = new AudioClip[0];
         sc.audioMainMenu = Make("MenuAudio", sound).AddComponent<AudioSource>();
         sc.audioMainMenu.clip = sc.mainMenuBg;
         sc.audioIngame = Make("GameAudio", sound).AddComponent<AudioSource>();
         sc.audioOthers = Make("OtherAudio", sound).AddComponent<AudioSource>();
-        sc.audioOthers.clip = sc.coinClip;
         sound.AddComponent<Fading>().fadeOutTexture = new Texture2D { name = "Black" };
         GameObject ads = Make("Ads");
         ads.tag = "Admob";
@@ -113,7 +106,6 @@ public static class Scenes
         topBar.storeUI = Make("Store", top, 0, 0, 0, false);
         InAppScreenUI store = topBar.storeUI.AddComponent<InAppScreenUI>();
         store.cam = cam;
-        store.pricetxt = new[] { Label("CoinsPrice", topBar.storeUI, "0.99$") };
         topBar.backBtn = store.backBtn = Button("StoreBack", top, store, "BackBtn");
         topBar.backBtn.SetActive(false);
         Button("BuyCoinsButton", topBar.storeUI, store, "PurchaseConsumable", "coins_pack");
@@ -136,9 +128,6 @@ public static class Scenes
         Button("BuyPackButton", daily.InApp_Popup, popup, "PurchaseConsumable", "daily_pack");
         Button("CloseButton", daily.DailyInapp, popup, "ClosePress");
         Button("DailyPackButton", top, daily, "OpenDailyInApp");
-        popup.Price = Label("PackPrice", daily.InApp_Popup, "1.99$");
-        popup.price1 = Label("PackPrice1", daily.InApp_Popup, "1.99$");
-        popup.CoinSound = new AudioClip { name = "Coins" };
         popup.CoinsEffect = Engine.Prefab(Make("CoinsEffect"));
         popup.RewardAmount = new List<int> { 50, 100, 150, 200, 250, 300, 500 };
         popup.RewardImages = new List<Button>();
@@ -199,10 +188,8 @@ public static class Scenes
         GameSceneController scene = Make("GameScene").AddComponent<GameSceneController>();
         scene.TotalNoOfEnemiesInEachLevel = new[] { 2 };
         scene.TotalTimeToCompleteLevel = new[] { 120 };
-        scene.rccWayPointContainer = Make("Waypoints").AddComponent<RCC_AIWaypointsContainer>();
         scene.MissionWisePlayerPosition = new[] { Make("StartPoint").transform };
         scene.Finish = Make("Finish", null, 0, 0, 0, false);
-        scene.MP = new GameSceneController.MissionProgression[0];
 
         // The cash pack an enemy drops.
         GameObject cash = Engine.Prefab(Make("CashPack"));
@@ -229,7 +216,6 @@ public static class Scenes
             destroyer.Obj = new[] { Make("Enemy" + (i + 1) + "Door", enemy), Make("Enemy" + (i + 1) + "Hood", enemy) };
             destroyer.cashPrefab = cash;
             destroyer.CashPrice = 500 + 300 * i;
-            destroyer.level = enemies;
             enemies.Enemy[i] = enemy;
         }
         scene.Level_Enemy = new[] { level };
@@ -353,8 +339,6 @@ public static class Scenes
         race.gameOverHealthLabel = Label("HealthLabel", hud);
         race.wrongWayImg = Make("WrongWayImage", hud, 0, 0, 0, false);
         race.counterSprites = new[] { Make("Count3", hud), Make("Count2", hud), Make("Count1", hud), Make("Go", hud) };
-        race.startGameButton = Make("StartGame", hud);
-        race.resetCar = Make("ResetCar", hud);
         foreach (string panel in new[] { "GameFinishPanel", "FinishPanel" })
         {
             GameObject prefab = Engine.Prefab(Make(panel));

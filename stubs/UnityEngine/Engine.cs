@@ -36,6 +36,7 @@ namespace UnityEngine
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
             Input.NextFrame();
+            invokes.RemoveAll(i => i.target.destroyed);
             StartPending();
             Touches();
             foreach (MonoBehaviour b in LiveBehaviours().Where(b => b.started))
@@ -46,7 +47,7 @@ namespace UnityEngine
                     invokes.Remove(i);
                 else
                     i.due += Math.Max(i.rate, 0.0001f);
-                if (!i.target.destroyed && !Call(i.target, i.method))
+                if (!Call(i.target, i.method))
                     Debug.Log("Error: Trying to Invoke method: " + i.target.GetType().Name + "." + i.method + " couldn't be called.");
             }
             foreach (Coroutine c in coroutines.ToList())
@@ -230,7 +231,7 @@ namespace UnityEngine
         // Each frame, two live colliders within 1 unit of each other start touching once.
         static void Touches()
         {
-            List<Collider> colliders = LiveObjects().SelectMany(go => go.components.OfType<Collider>().Where(c => c.enabled)).ToList();
+            List<Collider> colliders = Colliders().ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
