@@ -58,8 +58,6 @@ namespace UnityEngine
         internal bool active = true, kept, prefab;
         string objectTag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -106,8 +104,6 @@ namespace UnityEngine
         {
             Engine.SendMessage(this, methodName, value, options);
         }
-
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
         public static GameObject Find(string name) { return Engine.LiveObjects().FirstOrDefault(go => go.name == name); }
 
