@@ -272,9 +272,7 @@ public class calculatePosition : MonoBehaviour
 							if (CarsLaps[index1] >= totalLaps)
 								GameOver("RaceOver");
 							Const.position = index2 + 1;
-							// Shows the total as totalLaps - 1, while the race ends only when the
-							// lap count reaches totalLaps.
-							lapsLabel.text = string.Concat(string.Empty, CarsLaps[0], "/", (totalLaps - 1));
+							lapsLabel.text = string.Concat(string.Empty, CarsLaps[0], "/", totalLaps);
 						}
 					}
 				}

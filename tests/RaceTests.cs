@@ -19,14 +19,14 @@ public class RaceTests
         Start("Race");
         Wait(0.02f);
         Assert.Equal("1", Text("PositionLabel"));
-        Assert.Equal("0/2", Text("LapsLabel"));
+        Assert.Equal("0/3", Text("LapsLabel"));
         Move("RaceCar", -20, 0, 0);
         Wait(0.02f);
         Assert.Equal("3", Text("PositionLabel"));
         Move("RaceCar", 0, 0, 0);
         Lap();
         Wait(0.02f);
-        Assert.Equal("1/2", Text("LapsLabel"));
+        Assert.Equal("1/3", Text("LapsLabel"));
         Assert.Equal("1", Text("PositionLabel"));
         Assert.False(Shown("GameFinishPanel(Clone)"));
     }
