@@ -55,7 +55,7 @@ public class Collectable_Scripts : MonoBehaviour
 					GameController.Instance.player.GetComponent<PlayerController> ().currentHealth = 100;
 				}
 				GameController.Instance.player.GetComponent<PlayerController>().healthSlider.size = GameController.Instance.player.GetComponent<PlayerController>().currentHealth / 100f;
-				GameController.Instance.player.GetComponent<PlayerController>().health.text = GameController.Instance.player.GetComponent<PlayerController>().currentHealth.ToString();
+				GameController.Instance.player.GetComponent<PlayerController>().health.text = GameController.Instance.player.GetComponent<PlayerController>().currentHealth.ToString() + " %";
 
 				gameObject.SetActive(false);
 			}

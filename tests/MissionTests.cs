@@ -154,7 +154,7 @@ public class MissionTests
         Assert.Equal("70 %", Text("HealthLabel"));
         Assert.Equal(0.7f, Find("HealthBar").GetComponent<UnityEngine.UI.Scrollbar>().size, 3);
         Move("PlayerCar0(Clone)", 30, 0, 0);
-        Assert.Equal("90", Text("HealthLabel"));
+        Assert.Equal("90 %", Text("HealthLabel"));
         Move("PlayerCar0(Clone)", 20, 0, 0);
         Assert.Equal("4", Text("MissileLabel"));
         Move("PlayerCar0(Clone)", 10, 0, 0);
@@ -200,7 +200,7 @@ public class MissionTests
         Hit(10);
         Move("PlayerCar0(Clone)", 30, 0, 0);
         Assert.Equal(100, Car.GetComponent<PlayerController>().currentHealth);
-        Assert.Equal("100", Text("HealthLabel"));
+        Assert.Equal("100 %", Text("HealthLabel"));
     }
 
     [Fact]
