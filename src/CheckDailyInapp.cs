@@ -135,6 +135,7 @@ public class CheckDailyInapp : MonoBehaviour {
         print("cash before addition is : " +cash);
         cash = cash + reward;
         PlayerPrefs.SetInt("TotalCash", cash);
+        FindObjectOfType<TopBarUI>().TotalCashUI();
 
         cash = PlayerPrefs.GetInt("TotalCash");
         print("current after addition is : " + cash);

@@ -146,6 +146,7 @@ public class MenuTests
         Assert.False(Interactable("Day2"));
         Click("Day1");
         Assert.Equal(60, Constants.GetTotalCash());
+        Assert.Equal("60", Text("CashLabel"));
         Assert.Equal(1, PlayerPrefs.GetInt("CurrentInAppCollected"));
         Assert.False(Interactable("Day1"));
         Assert.True(Find("Day1").transform.GetChild(0).gameObject.activeSelf);
