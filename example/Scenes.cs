@@ -312,11 +312,8 @@ public static class Scenes
         BaseUI baseUI = panel.AddComponent<BaseUI>();
         Button("ReplayButton", panel, baseUI, "Replay");
         Button("HomeButton", panel, baseUI, "Home");
-        if (pause)
-        {
-            Button("ResumeButton", panel, baseUI, "PauseResume");
-            Button("CloseButton", panel, baseUI, "Resume");
-        }
+        // The pause panel is the scene's own and is only hidden; the end panels are instances.
+        Button("ResumeButton", panel, baseUI, pause ? "PauseResume" : "Resume");
         return panel;
     }
 
