@@ -163,6 +163,7 @@ public static class Scenes
             Label("Armor", showroom.vehicleStatsList[i], "Armor " + (40 + 10 * i));
         }
         cam.transform.position = uiController.PanelPosList[6].transform.position;
+        Stages(uiController.PanelList[7], "StagesBackButton");
 
         Make("Turntable").AddComponent<Rotaion>();
         Tiling backdrop = Make("Backdrop").AddComponent<Tiling>();
@@ -174,12 +175,18 @@ public static class Scenes
     static void MissionSelection()
     {
         Common();
-        LevelUIController levels = Make("Levels").AddComponent<LevelUIController>();
-        levels.loadingPanel = Make("Loading", null, 0, 0, 0, false);
+        Stages(null, "BackButton");
+    }
+
+    // The stage list, in MissionSelection and on the main menu's screen 7.
+    static void Stages(GameObject parent, string backName)
+    {
+        LevelUIController levels = Make("Levels", parent).AddComponent<LevelUIController>();
+        levels.loadingPanel = Make("Loading", parent, 0, 0, 0, false);
         levels.stagesArray = new GameObject[4];
         for (int i = 0; i < 4; i++)
             levels.stagesArray[i] = Make("Stage" + (i + 1) + "Lock", Button("Stage" + (i + 1), levels.gameObject, levels, "Play"));
-        Button("BackButton", levels.gameObject, levels, "BackClicked");
+        Button(backName, levels.gameObject, levels, "BackClicked");
     }
 
     static void PlayScene()

@@ -57,7 +57,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void PlayShowsScreenSevenAfterATenthWhileTheCameraTweensThereInOneSecond()
+    public void PlayShowsTheStageListAfterATenthWhileTheCameraTweensThereAndItsStageOpensTheMission()
     {
         Start("MainMenu");
         Click("RaceButton");
@@ -70,6 +70,14 @@ public class MenuTests
         Assert.InRange(Find("MenuCamera").transform.position.x, 601f, 699f);
         Wait(0.6f);
         Assert.Equal(700f, Find("MenuCamera").transform.position.x, 3);
+        Assert.False(Interactable("Stage2"));
+        Click("Stage1");
+        Assert.True(Shown("Loading"));
+        Wait(0.1f);
+        Assert.Equal(2, Application.loadedLevel);
+        Click("PauseButton");
+        Click("HomeButton");
+        Assert.Equal(0, Application.loadedLevel);
     }
 
     [Fact]
