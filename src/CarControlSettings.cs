@@ -45,7 +45,7 @@ public class CarControlSettings : MonoBehaviour
 		else if (steering)
 		{
 			RCC_Settings.Instance.useAccelerometerForSteering = false;
-			RCC_Settings.Instance.useSteeringWheelForSteering = false;
+			RCC_Settings.Instance.useSteeringWheelForSteering = true;
 		}
 		carControllerObj.enabled = true;
 		Destroy(gameObject);

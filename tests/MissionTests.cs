@@ -75,6 +75,11 @@ public class MissionTests
         Assert.True(car.enabled && RCC_Settings.Instance.useAccelerometerForSteering);
         Assert.Equal(1, PlayerPrefs.GetInt("WhichCarControlSelect"));
         Assert.False(Shown("ControlChooser"));
+
+        Start("Race");
+        Click("SteeringControl");
+        Assert.True(RCC_Settings.Instance.useSteeringWheelForSteering);
+        Assert.False(RCC_Settings.Instance.useAccelerometerForSteering);
     }
 
     [Theory]
