@@ -22,11 +22,16 @@ public class Grenade : MonoBehaviour {
 			{
 				h.gameObject.transform.root.SendMessage ("TakeDamage", (int)Damage, SendMessageOptions.DontRequireReceiver);
 			}
-			// Runs for the first non-enemy collider found, since the grenade is destroyed there.
+			// Runs for each non-enemy collider until the player's: Destroy waits for the frame's end,
+			// so the loop stops there itself and a player of several colliders takes one blast.
 			explosionObj.gameObject.transform.parent = null;
 			explosionObj.GetComponent<Detonator>().enabled = true;
 			explosionObj.GetComponent<DetonatorForce>().enabled = true;
 			Destroy (gameObject);
+			if(h.gameObject.transform.tag.Equals("Player"))
+			{
+				return;
+			}
 		}
 	}
 }

@@ -41,6 +41,12 @@ public class JoinTests
     {
         Start("PlayScene");
         Wait(10.1f);
+        // A car built of two colliders takes the blast once.
+        var bumper = new UnityEngine.GameObject("Bumper");
+        bumper.tag = "Player";
+        bumper.transform.SetParent(Car.transform);
+        bumper.transform.localPosition = new UnityEngine.Vector3(2, 0, 0);
+        bumper.AddComponent<UnityEngine.BoxCollider>();
         Move("PlayerCar0(Clone)", -19.5f, 0, 0);
         Assert.Equal("90 %", Text("HealthLabel"));
         Assert.False(Shown("Grenade"));
