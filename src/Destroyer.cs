@@ -51,7 +51,7 @@ public class Destroyer : MonoBehaviour
 			Obj [i].AddComponent<BoxCollider>();
 			Obj [i].AddComponent<Rigidbody>();
 			Obj [i].GetComponent<Rigidbody> ().mass = 20;
-			Obj [i].GetComponent<Rigidbody> ().AddExplosionForce (100f, Vector3.up * 100, 10);
+			Obj [i].GetComponent<Rigidbody> ().AddExplosionForce (100f, transform.position, 10);
 			// Detached parts fall on their own and are removed 5 seconds later.
 			Obj[i].transform.SetParent(null);
 			Destroy (Obj [i], 5f);
