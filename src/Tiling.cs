@@ -11,9 +11,8 @@ public class Tiling : MonoBehaviour
 
 	private void Update()
 	{
-		// Advances by a fixed amount each frame rather than per second, so the scroll rate depends
-		// on frame rate. Past 1 it wraps to -1.
-		offset += scrollSpeed;
+		// Advances by scrollSpeed a second. Past 1 it wraps to -1.
+		offset += scrollSpeed * Time.deltaTime;
 		if (offset >= 1.0)
 			offset = -1f;
 		rend.material.SetTextureOffset("_MainTex", new Vector2(-offset, 0.0f));

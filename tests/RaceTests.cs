@@ -66,9 +66,9 @@ public class RaceTests
     {
         Start("MainMenu");
         Material backdrop = Find("Backdrop").GetComponent<Renderer>().material;
-        Assert.Equal(-0.6f, backdrop.GetTextureOffset("_MainTex").x, 3);
+        Assert.Equal(-0.012f, backdrop.GetTextureOffset("_MainTex").x, 3);
         Wait(0.02f);
-        Assert.Equal(1f, backdrop.GetTextureOffset("_MainTex").x, 3);
+        Assert.Equal(-0.024f, backdrop.GetTextureOffset("_MainTex").x, 3);
         float turned = Find("Turntable").transform.eulerAngles.y;
         Wait(1f);
         Assert.Equal(turned + 250f, Find("Turntable").transform.eulerAngles.y, 1);
