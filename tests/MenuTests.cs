@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>Jobs 1 to 6: sound settings, top bar, menu screens, showroom, daily pack, ads set-up.</summary>
+/// <summary>The menus: sound settings, top bar, menu screens, showroom, daily pack, ads set-up.</summary>
 public class MenuTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>Jobs 7 to 20: the stage list and a mission from start to its end panels.</summary>
+/// <summary>The stage list and a mission from start to its end panels.</summary>
 public class MissionTests
 {
     static void Hit(int damage)

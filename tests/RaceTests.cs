@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>Job 22, the race standings board, and jobs 23 and 24, the effects and singletons.</summary>
+/// <summary>The race standings board, the effects and the singletons.</summary>
 public class RaceTests
 {
     // One lap round the four checkpoints, a frame a step.
