@@ -122,7 +122,7 @@ public class DailyInAppUiController : MonoBehaviour
 
     public void ShowCoins_Effect_And_Sound(int id)
     {
-        GameObject particle = Instantiate(CoinsEffect,transform.position,Quaternion.identity) as GameObject;
+        GameObject particle = Instantiate(CoinsEffect,transform.position,Quaternion.identity);
         // The effect is parented to the reward button, placed on it and removed after 2 seconds.
         particle.transform.parent = RewardImages[id].transform;
         particle.transform.position = RewardImages[id].transform.position;

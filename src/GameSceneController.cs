@@ -123,7 +123,7 @@ public class GameSceneController : MonoBehaviour
 
 		// SelectedVehicle indexes the UIManager player list, so uiManager must already be found in
 		// Start.
-		playerObj = (GameObject)Instantiate (uiManager.PlayerList[v].gameObject);
+		playerObj = Instantiate (uiManager.PlayerList[v].gameObject);
 		playerObj.GetComponent<RCC_CarControllerV3>().enabled = true;
 		playerObj.transform.position = startPoint.position;
 		playerObj.transform.localEulerAngles = startPoint.localEulerAngles;

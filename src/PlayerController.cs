@@ -72,7 +72,7 @@ public class PlayerController : MonoBehaviour
 
         // The size is a 0..1 fraction of a fixed 100. For example, 100 gives 1.0 and 45 gives
         // 0.45.
-        healthSlider.size =(float)currentHealth / 100f;
+        healthSlider.size = currentHealth / 100f;
 
         if (health)
         {
@@ -89,7 +89,7 @@ public class PlayerController : MonoBehaviour
             currentHealth -= amount;
 
 
-            healthSlider.size = (float)currentHealth / 100f;
+            healthSlider.size = currentHealth / 100f;
 
             health.text = currentHealth.ToString() + " %";
         }

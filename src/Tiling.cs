@@ -12,7 +12,7 @@ public class Tiling : MonoBehaviour
 	{
 		// Advances by scrollSpeed a second. Past 1 it wraps to -1.
 		offset += scrollSpeed * Time.deltaTime;
-		if (offset >= 1.0)
+		if (offset >= 1f)
 			offset = -1f;
 		rend.material.SetTextureOffset("_MainTex", new Vector2(-offset, 0.0f));
 	}

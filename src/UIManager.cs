@@ -190,7 +190,7 @@ public class UIManager : MonoBehaviour
     public void CoinParticle()
     {
         GameObject obj;
-        obj = (GameObject)Instantiate(coin_particle);
+        obj = Instantiate(coin_particle);
         obj.transform.SetParent(CoinEffectPos.transform, false);
         Destroy(obj, 1);
     }
@@ -366,7 +366,7 @@ public class UIManager : MonoBehaviour
 
         // The panel is created with time frozen, so its buttons must set timeScale back to 1, as
         // BaseUI does.
-        obj = (GameObject)Instantiate(objPrefab);
+        obj = Instantiate(objPrefab);
         obj.transform.SetParent(UIParent.transform, false);
 
     }

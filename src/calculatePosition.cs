@@ -168,9 +168,9 @@ public class calculatePosition : MonoBehaviour
 			// Slows time by 0.5 per second of scaled time; below 0.25 it snaps to zero so the
 			// panel appears.
 			Time.timeScale -= Time.deltaTime * 0.5f;
-			if (Time.timeScale < 0.25)
+			if (Time.timeScale < 0.25f)
 				Time.timeScale = 0.0f;
-			if (Time.timeScale == 0.0)
+			if (Time.timeScale == 0f)
 			{
 				if (GameOverReason == "CarDamage")
 				{
