@@ -22,8 +22,7 @@ public class GameController : Singleton<GameController> {
 	public int GetUnlockLevels(){
 		// Key is the mission number plus an underscore, e.g. "2_"; with nothing saved, level 1 is
 		// unlocked.
-		int unlockedLevels =  PlayerPrefs.GetInt(SelectedMission+"_",1);
-		return unlockedLevels;
+		return PlayerPrefs.GetInt(SelectedMission+"_",1);
 	}
 	
 	/// <summary>

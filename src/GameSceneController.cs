@@ -117,13 +117,12 @@ public class GameSceneController : MonoBehaviour
 	//PlayerInitialize 
 	void PlayerInitialize()
 	{
-		var v =  Singleton<GameController>.Instance.SelectedVehicle;
 		// Always starts at the first position whatever the level.
 		Transform startPoint = MissionWisePlayerPosition [0];
 
 		// SelectedVehicle indexes the UIManager player list, so uiManager must already be found in
 		// Start.
-		playerObj = Instantiate (uiManager.PlayerList[v].gameObject);
+		playerObj = Instantiate (uiManager.PlayerList[Singleton<GameController>.Instance.SelectedVehicle].gameObject);
 		playerObj.GetComponent<RCC_CarControllerV3>().enabled = true;
 		playerObj.transform.position = startPoint.position;
 		playerObj.transform.localEulerAngles = startPoint.localEulerAngles;

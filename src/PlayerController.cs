@@ -136,8 +136,8 @@ public class PlayerController : MonoBehaviour
 
         // Local transforms are copied, so the car lands on the checkpoint only when both share the
         // same parent space.
-        gameObject.transform.localPosition = new Vector3(resetPosList.transform.localPosition.x, resetPosList.transform.localPosition.y, resetPosList.transform.localPosition.z);
-        gameObject.transform.localEulerAngles = new Vector3(resetPosList.transform.localEulerAngles.x, resetPosList.transform.localEulerAngles.y, resetPosList.transform.localEulerAngles.z);
+        gameObject.transform.localPosition = resetPosList.transform.localPosition;
+        gameObject.transform.localEulerAngles = resetPosList.transform.localEulerAngles;
 
     }
 }

@@ -161,7 +161,7 @@ public class UIManager : MonoBehaviour
     public void RefreshBtn()
     {
         gameSceneController.playerObj.transform.rotation =Quaternion.identity;
-        gameSceneController.playerObj.transform.position=new Vector3(gameSceneController.MissionWisePlayerPosition[0].transform.position.x, gameSceneController.MissionWisePlayerPosition[0].transform.position.y, gameSceneController.MissionWisePlayerPosition[0].transform.position.z);
+        gameSceneController.playerObj.transform.position=gameSceneController.MissionWisePlayerPosition[0].transform.position;
     }
 
     public void MissileBtn()
@@ -181,16 +181,13 @@ public class UIManager : MonoBehaviour
 
     void MissileCountUI()
     {
-        int a;
-        a = Constants.GetTotalMissile();
-        missileCount_txt.text = a.ToString();
+        missileCount_txt.text = Constants.GetTotalMissile().ToString();
     }
 
 
     public void CoinParticle()
     {
-        GameObject obj;
-        obj = Instantiate(coin_particle);
+        GameObject obj = Instantiate(coin_particle);
         obj.transform.SetParent(CoinEffectPos.transform, false);
         Destroy(obj, 1);
     }
@@ -227,11 +224,8 @@ public class UIManager : MonoBehaviour
 
     public void ControlSwitchingBtnClicked()
     {
-        int a;
-        a = PlayerPrefs.GetInt("WhichCarControlSelect",0);
-
         // The stored preference uses 0 for buttons and 1 for tilt, and defaults to 0 when unset.
-        if (a == 0)
+        if (PlayerPrefs.GetInt("WhichCarControlSelect",0) == 0)
         {
             PlayerPrefs.SetInt("WhichCarControlSelect",1);
         }
@@ -246,10 +240,7 @@ public class UIManager : MonoBehaviour
 
     void ControlSwitching()
     {
-        int val;
-        val = PlayerPrefs.GetInt("WhichCarControlSelect",0);
-
-        if (val == 0)
+        if (PlayerPrefs.GetInt("WhichCarControlSelect",0) == 0)
         {
             ButtonsControl();
         }
@@ -326,9 +317,6 @@ public class UIManager : MonoBehaviour
     void SetValues(bool tilt, bool steering)
     {
 
-
-        RCC_CarControllerV3 car = playerController.gameObject.GetComponent<RCC_CarControllerV3>();
-
         if (tilt)
         {
             RCC_Settings.Instance.useAccelerometerForSteering = true;
@@ -362,11 +350,9 @@ public class UIManager : MonoBehaviour
         Time.timeScale = 0;
 
 
-        GameObject obj;
-
         // The panel is created with time frozen, so its buttons must set timeScale back to 1, as
         // BaseUI does.
-        obj = Instantiate(objPrefab);
+        GameObject obj = Instantiate(objPrefab);
         obj.transform.SetParent(UIParent.transform, false);
 
     }

@@ -133,16 +133,15 @@ public class calculatePosition : MonoBehaviour
 			distanceFromCamera2new[index] = Vector3.Distance(cams[AICarsAssignedCameras[index]].transform.position, AIcars[index].transform.position);
 		}
 
-		// Lap length starts at 1E+06 plus 1000 per remaining checkpoint, e.g. 5 checkpoints give
+		// Lap length starts at 1000000 plus 1000 per remaining checkpoint, e.g. 5 checkpoints give
 		// 1004000, so a lap always outweighs any progress within one lap.
-		float num = 1E+06f;
+		totalLapDistance = 1000000f;
 		for (int index = 0; index < cams.Length - 1; ++index)
 		{
-			num += lapDistance;
+			totalLapDistance += lapDistance;
 			camsDistance[index + 1] = 1000f;
 		}
 
-		totalLapDistance = num;
 		gamestart = true;
 		timeTillGameStart = Time.realtimeSinceStartup;
 		ButtonTriggered = false;
