@@ -8,11 +8,11 @@ public class CarControlSettings : MonoBehaviour
 {
 	public RCC_CarControllerV3 carControllerObj;
 
-	private UIManager uiManger;
+	private UIManager uiManager;
 
 	private void Start()
 	{
-		uiManger = FindObjectOfType<UIManager>();
+		uiManager = FindObjectOfType<UIManager>();
 	}
 
 	public void ButtonsControl()

@@ -63,9 +63,9 @@ public class Destroyer : MonoBehaviour
 			gameSceneController.comp_level ();
 		}
 		uiManager.UITargetStatus(1);
-		var m = Instantiate(cashPrefab);
-		m.transform.position = gameObject.transform.position;
-		m.transform.FindChild("MoneyStack").GetComponent<MoneyPack>().SpecificCarCash = CashPrice;
+		var cashPack = Instantiate(cashPrefab);
+		cashPack.transform.position = gameObject.transform.position;
+		cashPack.transform.FindChild("MoneyStack").GetComponent<MoneyPack>().SpecificCarCash = CashPrice;
 		Destroy (gameObject);
 		level.Enemy_no++;
 		// Brings in the next enemy only while one remains, so the last kill activates nothing.

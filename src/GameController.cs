@@ -31,10 +31,10 @@ public class GameController : Singleton<GameController> {
 	/// </summary>
 	public void SetUnlockLevels(){
 		if(SelectedLevel == GetUnlockLevels()){
-			int get = GetUnlockLevels();
-			if(get != 10){
-				get++;
-				PlayerPrefs.SetInt(SelectedMission+"_",get);
+			int unlockedLevels = GetUnlockLevels();
+			if(unlockedLevels != 10){
+				unlockedLevels++;
+				PlayerPrefs.SetInt(SelectedMission+"_",unlockedLevels);
 			}
 		}
 	}

@@ -220,27 +220,27 @@ public class calculatePosition : MonoBehaviour
 			}
 			// Sorts a copy of the scores in descending order so that rank i holds the i-th best
 			// score.
-			float[] numArray = new float[CarsDistance.Length];
-			for (int index = 0; index < numArray.Length; ++index)
-				numArray[index] = CarsDistance[index];
-			for (int index1 = 0; index1 < numArray.Length - 1; ++index1)
+			float[] sortedDistances = new float[CarsDistance.Length];
+			for (int index = 0; index < sortedDistances.Length; ++index)
+				sortedDistances[index] = CarsDistance[index];
+			for (int index1 = 0; index1 < sortedDistances.Length - 1; ++index1)
 			{
-				for (int index2 = index1 + 1; index2 < numArray.Length; ++index2)
+				for (int index2 = index1 + 1; index2 < sortedDistances.Length; ++index2)
 				{
-					if (numArray[index1] < numArray[index2])
+					if (sortedDistances[index1] < sortedDistances[index2])
 					{
-						float num = numArray[index1];
-						numArray[index1] = numArray[index2];
-						numArray[index2] = num;
+						float swap = sortedDistances[index1];
+						sortedDistances[index1] = sortedDistances[index2];
+						sortedDistances[index2] = swap;
 					}
 				}
 			}
-			for (int index1 = 0; index1 < numArray.Length; ++index1)
+			for (int index1 = 0; index1 < sortedDistances.Length; ++index1)
 			{
-				for (int index2 = 0; index2 < numArray.Length; ++index2)
+				for (int index2 = 0; index2 < sortedDistances.Length; ++index2)
 				{
 					// Equal scores match more than one rank, and the later rank wins.
-					if (CarsDistance[index1] == numArray[index2])
+					if (CarsDistance[index1] == sortedDistances[index2])
 					{
 						position[index2] = index1;
 						// Only the player's entry drives the labels, the wrong-way check and the
