@@ -139,7 +139,7 @@ public class calculatePosition : MonoBehaviour
 		for (int index = 0; index < cams.Length - 1; ++index)
 		{
 			totalLapDistance += lapDistance;
-			camsDistance[index + 1] = 1000f;
+			camsDistance[index + 1] = lapDistance;
 		}
 
 		gamestart = true;
