@@ -161,7 +161,7 @@ public class calculatePosition : MonoBehaviour
 			return;
 
 		// Shows the place computed on the previous frame.
-		positionLabel.text = string.Empty + Const.position;
+		positionLabel.text = Const.position.ToString();
 		if (decreaseTimeScale)
 		{
 			// Slows time by 0.5 per second of scaled time; below 0.25 it snaps to zero so the
@@ -180,7 +180,7 @@ public class calculatePosition : MonoBehaviour
 				}
 				else if (GameOverReason == "RaceOver")
 				{
-					// Damage is never raised in the code shown, so this stores 100.
+					// Damage is never raised, so this stores 100.
 					PlayerPrefs.SetInt("PlayerHealth", 100 - Damage);
 					raceOverPanel = (GameObject) Instantiate(Resources.Load("GameFinishPanel"));
 					raceOverPanel.transform.parent = GameObject.FindGameObjectWithTag("menuUI").transform;
@@ -270,7 +270,7 @@ public class calculatePosition : MonoBehaviour
 							if (CarsLaps[index1] >= totalLaps)
 								GameOver("RaceOver");
 							Const.position = index2 + 1;
-							lapsLabel.text = string.Concat(string.Empty, CarsLaps[0], "/", totalLaps);
+							lapsLabel.text = CarsLaps[0] + "/" + totalLaps;
 						}
 					}
 				}
